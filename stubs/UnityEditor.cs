@@ -69,7 +69,7 @@ namespace UnityEditor
 	public class SerializedObject
 	{
 		readonly UnityEngine.Object target;
-		readonly Dictionary<string, float> edits = new Dictionary<string, float>();
+		readonly Dictionary<string, object> edits = new Dictionary<string, object>();
 
 		public SerializedObject(UnityEngine.Object obj) { target = obj; }
 
@@ -99,24 +99,29 @@ namespace UnityEditor
 
 	public class SerializedProperty
 	{
-		readonly Dictionary<string, float> edits;
+		readonly Dictionary<string, object> edits;
 		readonly string path;
 		readonly object owner;
 		readonly FieldInfo member;
 
-		internal SerializedProperty(Dictionary<string, float> edits, string path, object owner, FieldInfo field)
+		internal SerializedProperty(Dictionary<string, object> edits, string path, object owner, FieldInfo field)
 		{
 			this.edits = edits; this.path = path; this.owner = owner; this.member = field;
 		}
 
-		internal void Write(float value) { member.SetValue(owner, value); }
+		internal void Write(object value) { member.SetValue(owner, value); }
 
 		public float floatValue
 		{
-			get => edits.TryGetValue(path, out var edited) ? edited : (float)member.GetValue(owner);
+			get => edits.TryGetValue(path, out var edited) ? (float)edited : (float)member.GetValue(owner);
 			set => edits[path] = value;
 		}
 
-		public AnimationCurve animationCurveValue => (AnimationCurve)member.GetValue(owner);
+		/// <summary>A copy of the curve, held as an edit when set.</summary>
+		public AnimationCurve animationCurveValue
+		{
+			get => new AnimationCurve { keys = ((AnimationCurve)(edits.GetValueOrDefault(path) ?? member.GetValue(owner))).keys };
+			set => edits[path] = value;
+		}
 	}
 }

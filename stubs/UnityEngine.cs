@@ -111,7 +111,9 @@ namespace UnityEngine
 
 	public class AnimationCurve
 	{
-		public Keyframe[] keys = new Keyframe[0];
+		Keyframe[] stored = new Keyframe[0];
+		/// <summary>A copy, as in the engine: a change to the keys shows only once the array is set back.</summary>
+		public Keyframe[] keys { get => (Keyframe[])stored.Clone(); set => stored = (Keyframe[])value.Clone(); }
 	}
 
 	// The serialized modules of a particle system, reached by SerializedObject.FindProperty's paths.

@@ -140,32 +140,32 @@ public class PixelWeatherScaler : EditorWindow
 		serializedObject.FindProperty("ShapeModule.boxY").floatValue *= scaleMultiplier;
 		serializedObject.FindProperty("ShapeModule.boxZ").floatValue *= scaleMultiplier;
 		serializedObject.FindProperty("ShapeModule.radius").floatValue *= scaleMultiplier;
-        scaleACV(serializedObject.FindProperty("VelocityModule.x.minCurve").animationCurveValue);
-        scaleACV(serializedObject.FindProperty("VelocityModule.x.maxCurve").animationCurveValue);
-        scaleACV(serializedObject.FindProperty("VelocityModule.y.minCurve").animationCurveValue);
-        scaleACV(serializedObject.FindProperty("VelocityModule.y.maxCurve").animationCurveValue);
-        scaleACV(serializedObject.FindProperty("VelocityModule.z.minCurve").animationCurveValue);
-        scaleACV(serializedObject.FindProperty("VelocityModule.z.maxCurve").animationCurveValue);
+        scaleACV(serializedObject.FindProperty("VelocityModule.x.minCurve"));
+        scaleACV(serializedObject.FindProperty("VelocityModule.x.maxCurve"));
+        scaleACV(serializedObject.FindProperty("VelocityModule.y.minCurve"));
+        scaleACV(serializedObject.FindProperty("VelocityModule.y.maxCurve"));
+        scaleACV(serializedObject.FindProperty("VelocityModule.z.minCurve"));
+        scaleACV(serializedObject.FindProperty("VelocityModule.z.maxCurve"));
         // The velocity limit is scaled together with speed, so a limited system keeps the same
         // limit relative to its speed.
         serializedObject.FindProperty("ClampVelocityModule.x.scalar").floatValue *= scaleMultiplier;
 		serializedObject.FindProperty("ClampVelocityModule.y.scalar").floatValue *= scaleMultiplier;
 		serializedObject.FindProperty("ClampVelocityModule.z.scalar").floatValue *= scaleMultiplier;
 		serializedObject.FindProperty("ClampVelocityModule.magnitude.scalar").floatValue *= scaleMultiplier;
-        scaleACV(serializedObject.FindProperty("ClampVelocityModule.x.minCurve").animationCurveValue);
-        scaleACV(serializedObject.FindProperty("ClampVelocityModule.x.maxCurve").animationCurveValue);
-        scaleACV(serializedObject.FindProperty("ClampVelocityModule.y.minCurve").animationCurveValue);
-        scaleACV(serializedObject.FindProperty("ClampVelocityModule.y.maxCurve").animationCurveValue);
-        scaleACV(serializedObject.FindProperty("ClampVelocityModule.z.minCurve").animationCurveValue);
-        scaleACV(serializedObject.FindProperty("ClampVelocityModule.z.maxCurve").animationCurveValue);
-        scaleACV(serializedObject.FindProperty("ClampVelocityModule.magnitude.minCurve").animationCurveValue);
-        scaleACV(serializedObject.FindProperty("ClampVelocityModule.magnitude.maxCurve").animationCurveValue);
-        scaleACV(serializedObject.FindProperty("ForceModule.x.minCurve").animationCurveValue);
-        scaleACV(serializedObject.FindProperty("ForceModule.x.maxCurve").animationCurveValue);
-        scaleACV(serializedObject.FindProperty("ForceModule.y.minCurve").animationCurveValue);
-        scaleACV(serializedObject.FindProperty("ForceModule.y.maxCurve").animationCurveValue);
-        scaleACV(serializedObject.FindProperty("ForceModule.z.minCurve").animationCurveValue);
-        scaleACV(serializedObject.FindProperty("ForceModule.z.maxCurve").animationCurveValue);
+        scaleACV(serializedObject.FindProperty("ClampVelocityModule.x.minCurve"));
+        scaleACV(serializedObject.FindProperty("ClampVelocityModule.x.maxCurve"));
+        scaleACV(serializedObject.FindProperty("ClampVelocityModule.y.minCurve"));
+        scaleACV(serializedObject.FindProperty("ClampVelocityModule.y.maxCurve"));
+        scaleACV(serializedObject.FindProperty("ClampVelocityModule.z.minCurve"));
+        scaleACV(serializedObject.FindProperty("ClampVelocityModule.z.maxCurve"));
+        scaleACV(serializedObject.FindProperty("ClampVelocityModule.magnitude.minCurve"));
+        scaleACV(serializedObject.FindProperty("ClampVelocityModule.magnitude.maxCurve"));
+        scaleACV(serializedObject.FindProperty("ForceModule.x.minCurve"));
+        scaleACV(serializedObject.FindProperty("ForceModule.x.maxCurve"));
+        scaleACV(serializedObject.FindProperty("ForceModule.y.minCurve"));
+        scaleACV(serializedObject.FindProperty("ForceModule.y.maxCurve"));
+        scaleACV(serializedObject.FindProperty("ForceModule.z.minCurve"));
+        scaleACV(serializedObject.FindProperty("ForceModule.z.maxCurve"));
         serializedObject.FindProperty("VelocityModule.x.scalar").floatValue *= scaleMultiplier;
 		serializedObject.FindProperty("VelocityModule.y.scalar").floatValue *= scaleMultiplier;
 		serializedObject.FindProperty("VelocityModule.z.scalar").floatValue *= scaleMultiplier;
@@ -179,10 +179,14 @@ public class PixelWeatherScaler : EditorWindow
 
 	}
 
-	public void scaleACV(AnimationCurve curve){
+	public void scaleACV(SerializedProperty property){
+		var curve = property.animationCurveValue;
+		var keys = curve.keys;
 		for (var i = 0; i < curve.keys.Length ; ++i) {
-			curve.keys[i].value *= scaleMultiplier;
+			keys[i].value *= scaleMultiplier;
 		}
+		curve.keys = keys;
+		property.animationCurveValue = curve;
 	}
 
 }
