@@ -113,7 +113,7 @@ namespace UnityEditor
 
 		public float floatValue
 		{
-			get => edits.TryGetValue(path, out var edited) ? (float)edited : (float)member.GetValue(owner);
+			get => (float)(edits.GetValueOrDefault(path) ?? member.GetValue(owner));
 			set => edits[path] = value;
 		}
 
